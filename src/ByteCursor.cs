@@ -1,0 +1,37 @@
+namespace com.obnovan.simian
+{
+	using global::System;
+	using global::System.Runtime.CompilerServices;
+
+	internal abstract class ByteCursor : CursorBase
+	{
+		protected internal ByteSource source;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ByteCursor(ByteSource source) : base(source)
+		{
+			this.source = source;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal sealed override int FindNextIndex()
+		{
+			if (expectedModCount != source.D())
+			{
+				throw new java.util.ConcurrentModificationException();
+			}
+			byte[] markers = source.I;
+			int index = cursor;
+			while (true)
+			{
+				int current = index;
+				index += -1;
+				if (current <= 0 || markers[index] == 1)
+				{
+					break;
+				}
+			}
+			return index;
+		}
+	}
+}

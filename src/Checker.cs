@@ -1,0 +1,76 @@
+using System.Runtime.CompilerServices;
+
+namespace com.obnovan.simian
+{
+	public sealed class Checker : java.lang.Object
+	{
+		private readonly DuplicationSummarizer auditListener_;
+
+		private readonly ICheckContext duplicationManager_;
+
+		private readonly Options o_;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Checker(AuditListener al, Options o)
+		{
+			Guard.RequireNotNull(o, "options");
+			AuditListener auditListener = al;
+			// The duplicate-text listener wraps the caller's listener before the summarizer goes
+			// outside it, so the summarizer sees every event first.
+			if (o.hasOption(Option.REPORT_DUPLICATE_TEXT))
+			{
+				auditListener = new DuplicateTextListener(auditListener);
+			}
+			auditListener_ = new DuplicationSummarizer(auditListener);
+			duplicationManager_ = new BlockCollector(o.getThreshold());
+			o_ = o;
+			// startCheck is sent in the constructor, so creating a Checker already begins a
+			// report.
+			auditListener_.startCheck(o_);
+		}
+
+		public Options getOptions()
+		{
+			return o_;
+		}
+
+		public AuditListener getListener()
+		{
+			return auditListener_;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool check()
+		{
+			// The summarizer is attached just before endCheck, so its totals are complete when
+			// read below.
+			duplicationManager_.AddListener(auditListener_);
+			auditListener_.endCheck();
+			if (o_.hasOption(Option.FAIL_ON_DUPLICATION))
+			{
+				object option = o_.getOption(Option.FAIL_ON_DUPLICATION);
+				// An integer option is a percentage limit, and the check passes only while
+				// duplication stays strictly below it. For example, 10 passes at 9.9% and fails at
+				// 10%. Any other value fails on even one duplicate line.
+				if (option is java.lang.Integer)
+				{
+					return auditListener_.getDuplicateLinePercentage() < ((java.lang.Integer)option).intValue();
+				}
+				return auditListener_.getDuplicateLineCount() == 0;
+			}
+			return true;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal SourceFile CreateSourceFile(string filename)
+		{
+			return duplicationManager_.GetSourceFile(filename);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal Block CreateBlock(SourceFile sourceFile, int lineNumber, int lineCount, long chksum, Block block)
+		{
+			return duplicationManager_.CreateBlock(sourceFile, lineNumber, lineCount, chksum, block);
+		}
+	}
+}

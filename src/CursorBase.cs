@@ -1,0 +1,59 @@
+namespace com.obnovan.simian
+{
+	using global::System;
+	using global::System.Runtime.CompilerServices;
+
+	/// <summary>
+	/// Base class for cursors over an IndexedCollection. The cursor records the collection's
+	/// modification count at creation and fails fast if the collection changes.
+	/// </summary>
+	internal abstract class CursorBase : java.lang.Object
+	{
+		protected internal IndexedCollection collection;
+		protected internal int expectedModCount;
+		protected internal int cursor;
+
+		protected internal abstract int FindNextIndex();
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual bool HasNext()
+		{
+			return FindNextIndex() >= 0;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void Remove()
+		{
+			if (expectedModCount != collection.D())
+			{
+				throw new java.util.ConcurrentModificationException();
+			}
+			collection.B(cursor);
+			// This cursor's own removal changed the collection, so the expected count is kept in
+			// step with it to avoid failing the next check.
+			expectedModCount--;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public CursorBase(IndexedCollection collection)
+		{
+			this.collection = collection;
+			expectedModCount = this.collection.D();
+			cursor = this.collection.C();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal void Advance()
+		{
+			// The cursor is updated before the check, so on exhaustion it is left holding the
+			// negative index.
+			int index = FindNextIndex();
+			int found = index;
+			cursor = index;
+			if (found < 0)
+			{
+				throw new java.util.NoSuchElementException();
+			}
+		}
+	}
+}

@@ -1,0 +1,56 @@
+using System;
+namespace com.obnovan.simian
+{
+	internal sealed class EqualsEscapingWriter : ListenerDecorator
+	{
+		public EqualsEscapingWriter(ICodeWriter writer) : base(writer)
+		{
+		}
+		
+		private void WriteEqualsToken(string value)
+		{
+			if ("=begin".Equals(value) || "=end".Equals(value))
+			{
+				base.Write(value, 5);
+			}
+			else
+			{
+				WriteSplitAtEquals(value);
+			}
+		}
+		
+		private void WriteSplitAtEquals(string value)
+		{
+			int num = 0;
+			int num2 = value.IndexOf('=');
+			while (num2 != -1)
+			{
+				WriteRange(value, num, num2);
+				base.Write('=');
+				num = num2 + 1;
+				num2 = value.IndexOf('=', num2 + 1);
+			}
+			WriteRange(value, num, value.Length);
+		}
+		
+		private void WriteRange(string value, int start, int end)
+		{
+			if (start < end)
+			{
+				base.Write(value.Substring(start, end - start), 0);
+			}
+		}
+		
+		public override void Write(string value, int kind)
+		{
+			if (value.IndexOf('=') != -1)
+			{
+				WriteEqualsToken(value);
+			}
+			else
+			{
+				base.Write(value, kind);
+			}
+		}
+	}
+}

@@ -1,0 +1,140 @@
+using System.Runtime.CompilerServices;
+using java.lang;
+using java.util;
+
+namespace com.obnovan.simian
+{
+	/// <summary>
+	/// Classifies each identifier into a numeric kind before passing it on. A plain lowercase-led
+	/// name is held back until the next token shows whether it is followed by '(' (kind 1) or not
+	/// (kind 2).
+	/// </summary>
+	internal sealed class IdentifierClassifier : ListenerDecorator
+	{
+		private readonly Set transactSQLKeywords_;
+
+		private readonly Set functionKeywords_;
+
+		private string name_;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public IdentifierClassifier(ICodeWriter handlerBase, Set transactSQLKeywords, Set functionKeywords) : base(handlerBase)
+		{
+			Guard.RequireNotNull(transactSQLKeywords, "types");
+			Guard.RequireNotNull(functionKeywords, "keywords");
+			transactSQLKeywords_ = transactSQLKeywords;
+			functionKeywords_ = functionKeywords;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void processPendingName()
+		{
+			// Flushes a held name as kind 2, since whatever token follows is not an opening
+			// parenthesis.
+			if (name_ != null)
+			{
+				base.Write(name_, 2);
+				name_ = null;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool isAllUppercase(string str)
+		{
+			int index = str.Length - 1;
+			while (index >= 0)
+			{
+				if (Character.isLowerCase(str[index]))
+				{
+					return false;
+				}
+				index--;
+			}
+			return true;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool isUppercasedFirst(string str)
+		{
+			// A single uppercase letter is not treated as capitalised, so "X" falls through to
+			// being held as a plain name.
+			return Character.isUpperCase(str[0]) && str.Length > 1;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void Write(int lineNumber)
+		{
+			// A new line number discards any held name without writing it.
+			name_ = null;
+			base.Write(lineNumber);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void Write(double num)
+		{
+			processPendingName();
+			base.Write(num);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void Write(string name, int beginLine)
+		{
+			Guard.RequireNotNull(name, "name");
+			processPendingName();
+			if (transactSQLKeywords_.contains(name))
+			{
+				base.Write(name, 4);
+			}
+			else if (functionKeywords_.contains(name))
+			{
+				base.Write(name, 5);
+			}
+			else if (isAllUppercase(name))
+			{
+				base.Write(name, 3);
+			}
+			else if (isUppercasedFirst(name))
+			{
+				base.Write(name, 4);
+			}
+			else
+			{
+				// Held rather than written, because its kind depends on whether the next character
+				// is '('.
+				name_ = name;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void Write(string str, char c)
+		{
+			processPendingName();
+			base.Write(str, c);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void Write(char c)
+		{
+			if (name_ != null)
+			{
+				if (c == '(')
+				{
+					base.Write(name_, 1);
+				}
+				else
+				{
+					base.Write(name_, 2);
+				}
+				name_ = null;
+			}
+			base.Write(c);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void NewLine()
+		{
+			processPendingName();
+			base.NewLine();
+		}
+	}
+}

@@ -1,0 +1,65 @@
+namespace com.obnovan.simian
+{
+	using global::System;
+	using global::System.Runtime.CompilerServices;
+
+	internal sealed class MergedBlock : BlockNode
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static BlockNode Join(BlockNode predecessor, BlockNode top, BlockNode bottom)
+		{
+			Guard.RequireNotNull(top, "top");
+			Guard.RequireNotNull(bottom, "bottom");
+			MergedBlock merged = new MergedBlock(top.getSourceFile(), top.getStartLineNumber(), bottom.getEndLineNumber(), HashCombiner.CombineHash(top.GetHash(), bottom.GetHash()), predecessor, top, bottom);
+			top.AddParent((BlockNode)merged);
+			bottom.AddParent((BlockNode)merged);
+			return merged;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private MergedBlock(SourceFile sourceFile, int startLineNumber, int endLineNumber, long hash, BlockNode predecessor, BlockNode top, BlockNode bottom) : base(sourceFile, startLineNumber, endLineNumber, hash, predecessor)
+		{
+			this.top = top;
+			this.bottom = bottom;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override void Detach()
+		{
+			// The base call detaches this merge from its own neighbours and parents first. Only
+			// then does it let go of its two children.
+			base.Detach();
+			if (top != null)
+			{
+				top.RemoveParent((Block)this);
+				top = (BlockNode)null;
+			}
+			if (bottom != null)
+			{
+				bottom.RemoveParent((Block)this);
+				bottom = (BlockNode)null;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal override void RemoveChild(Block block)
+		{
+			Guard.RequireNotNull(block, "block");
+			if (top == block)
+			{
+				top = (BlockNode)null;
+				return;
+			}
+			if (bottom == block)
+			{
+				bottom = (BlockNode)null;
+				return;
+			}
+			Guard.Fail("Not a child");
+		}
+
+		private BlockNode top;
+
+		private BlockNode bottom;
+	}
+}

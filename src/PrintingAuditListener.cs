@@ -1,0 +1,49 @@
+namespace com.obnovan.simian
+{
+	using global::System;
+	using global::System.Runtime.CompilerServices;
+
+	internal abstract class PrintingAuditListener : java.lang.Object, AuditListener
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal PrintingAuditListener(java.io.OutputStream stream)
+		{
+			Guard.RequireNotNull((object)stream, "out");
+			// An existing PrintStream is reused as is, and any other stream is wrapped. In both
+			// cases endCheck closes the underlying stream.
+			output = !(stream is java.io.PrintStream) ? new java.io.PrintStream(stream) : (java.io.PrintStream)(object)stream;
+		}
+
+		public abstract void startCheck(Options options);
+
+		public abstract void fileProcessed(SourceFile sourceFile);
+
+		public abstract void startSet(int blockLineCount);
+
+		public abstract void block(Block block);
+
+		public abstract void endSet(string currentFilename);
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void endCheck(CheckSummary summary)
+		{
+			output.close();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal void WriteLine(string message)
+		{
+			Guard.RequireNotNull((object)message, "message");
+			output.println(message);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected internal void Write(string message)
+		{
+			Guard.RequireNotNull((object)message, "message");
+			output.print(message);
+		}
+
+		private java.io.PrintStream output;
+	}
+}

@@ -1,0 +1,24 @@
+namespace com.obnovan.simian
+{
+	internal sealed class StringMaskFilter : ListenerDecorator
+	{
+		private const char Mask = '_';
+		
+		public StringMaskFilter(ICodeWriter writer) : base(writer)
+		{
+		}
+		
+		/// <summary>
+		/// Only kind 2 is masked, and every other kind passes through unchanged.
+		/// </summary>
+		public override void Write(string name, int kind)
+		{
+			if (kind != 2)
+			{
+				base.Write(name, kind);
+				return;
+			}
+			this.Write(Mask);
+		}
+	}
+}
