@@ -2,6 +2,10 @@ namespace com.obnovan.simian
 {
 	internal sealed partial class DuplicateBlockListener : TextReportListener
 	{
+		public DuplicateBlockListener(java.io.OutputStream stream, bool includeBanner) : base(stream, includeBanner)
+		{
+		}
+		
 		public override void fileProcessed(SourceFile sourceFile)
 		{
 		}

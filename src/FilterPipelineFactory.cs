@@ -23,6 +23,11 @@ namespace com.obnovan.simian
 			{
 				tokenProcessor = new CurlyBraceFilter(tokenProcessor);
 			}
+			// Outside the curly-brace filter, so that it still sees the braces it balances.
+			if (options.hasOption(Option.BALANCE_CURLY_BRACES))
+			{
+				tokenProcessor = new BraceBlockParser(tokenProcessor);
+			}
 			if (options.hasOption(Option.IGNORE_MODIFIERS))
 			{
 				tokenProcessor = new ModifierFilter(modifiers, tokenProcessor);

@@ -8,6 +8,10 @@ namespace com.obnovan.simian
     /// </summary>
     internal sealed class TextAuditWriter : TextReportListener
     {
+        public TextAuditWriter(java.io.OutputStream stream, bool includeBanner) : base(stream, includeBanner)
+        {
+        }
+
         public override void fileProcessed(SourceFile sourceFile)
         {
         }

@@ -1,0 +1,40 @@
+namespace com.obnovan.simian
+{
+	/// <summary>
+	/// An indexed collection that keeps one state byte per slot: 0 for a slot never used, 1 for a
+	/// full slot and 2 for a slot whose entry was removed.
+	/// </summary>
+	internal abstract class ByteSource : IndexedCollection
+	{
+		protected internal const byte Free = 0;
+
+		protected internal const byte Full = 1;
+
+		protected internal const byte Removed = 2;
+
+		protected internal byte[] I;
+
+		protected internal int size;
+
+		public ByteSource(int capacity)
+		{
+			I = new byte[capacity];
+		}
+
+		public override int C()
+		{
+			return I.Length;
+		}
+
+		public override int D()
+		{
+			return size;
+		}
+
+		public override void B(int slot)
+		{
+			I[slot] = Removed;
+			size--;
+		}
+	}
+}
