@@ -90,5 +90,24 @@ namespace Analyser.Tests
 
 			Assert.Throws<java.lang.IllegalStateException>(() => checker.check());
 		}
+
+		[Fact]
+		public void TheAntFormatterElementWritesItsTypeToItsFile()
+		{
+			(string a, string b) = workspace.SharedCFiles();
+			string path = workspace.Root + "/out.yaml";
+			SimianAntTask formatter = new SimianAntTask();
+			formatter.setType("YAML");
+			formatter.setToFile(new java.io.File(path));
+			Checker checker = new Checker(formatter.createAuditListener(null), new Options());
+			new FileLoader(new StreamLoader(checker)).load(new[] { a, b });
+			checker.check();
+
+			string report = System.IO.File.ReadAllText(path);
+			Assert.StartsWith("---\n# Similarity Analyser 2.3.33", report);
+			Assert.Contains("        - lineCount: 10\n", report);
+			Assert.EndsWith("        processingTime: " + ((CheckSummary)checker.getListener()).getProcessingTime() + "\n", report);
+			Assert.Throws<java.lang.NoClassDefFoundError>(() => formatter.setType("html"));
+		}
 	}
 }
