@@ -61,7 +61,7 @@ namespace com.obnovan.simian
 		/// </summary>
 		private int FindSlot(long key)
 		{
-			int slot = (int)((ulong)(key ^ (key >> 32)) % (ulong)C());
+			int slot = (int)(((ulong)key * 0x9E3779B97F4A7C15UL >> 32) % (ulong)C());
 			int reusable = -1;
 			while (I[slot] != Free)
 			{

@@ -90,11 +90,6 @@ namespace java.io
 			}
 			return files.ToArray();
 		}
-
-		public override string toString()
-		{
-			return path;
-		}
 	}
 
 	public abstract class Reader : java.lang.Object

@@ -35,8 +35,6 @@ namespace java.lang
 		{
 			int length();
 
-			char charAt(int index);
-
 			CharSequence subSequence(int start, int end);
 		}
 
@@ -60,11 +58,6 @@ namespace java.lang
 		public int length()
 		{
 			return value is string s ? s.Length : ((__Interface)value).length();
-		}
-
-		public char charAt(int index)
-		{
-			return value is string s ? s[index] : ((__Interface)value).charAt(index);
 		}
 
 		public CharSequence subSequence(int start, int end)
@@ -261,7 +254,7 @@ namespace java.lang
 		}
 	}
 
-	public sealed class Integer : Object, Comparable
+	public sealed class Integer : Object
 	{
 		private readonly int value;
 
@@ -285,26 +278,6 @@ namespace java.lang
 		}
 
 		public int intValue()
-		{
-			return value;
-		}
-
-		public int compareTo(object o)
-		{
-			return value.CompareTo(((Integer)o).value);
-		}
-
-		int global::System.IComparable.CompareTo(object o)
-		{
-			return compareTo(o);
-		}
-
-		public override bool Equals(object o)
-		{
-			return o is Integer other && other.value == value;
-		}
-
-		public override int GetHashCode()
 		{
 			return value;
 		}

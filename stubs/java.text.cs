@@ -20,7 +20,7 @@ namespace java.text
 	/// <summary>Gives '\uffff' (DONE) past either end of the text.</summary>
 	public sealed class StringCharacterIterator : java.lang.Object, CharacterIterator
 	{
-		public const char DONE = '\uffff';
+		private const char DONE = '\uffff';
 
 		private readonly string text;
 

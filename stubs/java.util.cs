@@ -52,8 +52,6 @@ namespace java.util
 
 	public interface Map
 	{
-		int size();
-
 		bool containsKey(object key);
 
 		object get(object key);
@@ -233,11 +231,6 @@ namespace java.util
 	public abstract class AbstractMap : java.lang.Object, Map
 	{
 		internal abstract IDictionary<object, object> Entries { get; }
-
-		public int size()
-		{
-			return Entries.Count;
-		}
 
 		public bool containsKey(object key)
 		{
