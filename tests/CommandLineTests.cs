@@ -5,9 +5,14 @@ using Xunit;
 namespace Analyser.Tests
 {
 	/// <summary>The program started as a user starts it.</summary>
-	public class CommandLineTests
+	public class CommandLineTests : System.IDisposable
 	{
 		private readonly Workspace workspace = new Workspace();
+
+		public void Dispose()
+		{
+			workspace.Dispose();
+		}
 
 		[Fact]
 		public void NoArgumentsPrintsTheBannerAndTheUsage()

@@ -4,9 +4,14 @@ using Xunit;
 namespace Analyser.Tests
 {
 	/// <summary>The detection engine, through Checker and FileLoader as the program joins them.</summary>
-	public class DetectionTests
+	public class DetectionTests : System.IDisposable
 	{
 		private readonly Workspace workspace = new Workspace();
+
+		public void Dispose()
+		{
+			workspace.Dispose();
+		}
 
 		private static Options Threshold(int threshold)
 		{

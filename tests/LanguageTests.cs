@@ -5,9 +5,14 @@ using Xunit;
 namespace Analyser.Tests
 {
 	/// <summary>Each language's rules, and the parsing that they rest on.</summary>
-	public class LanguageTests
+	public class LanguageTests : System.IDisposable
 	{
 		private readonly Workspace workspace = new Workspace();
+
+		public void Dispose()
+		{
+			workspace.Dispose();
+		}
 
 		private static string Cobol(string sequence, string text, string identification)
 		{

@@ -6,9 +6,14 @@ using Xunit;
 namespace Analyser.Tests
 {
 	/// <summary>Each format, through the listener that the program creates for it.</summary>
-	public class ReportTests
+	public class ReportTests : System.IDisposable
 	{
 		private readonly Workspace workspace = new Workspace();
+
+		public void Dispose()
+		{
+			workspace.Dispose();
+		}
 
 		private string Report(string format, bool duplicateText = false)
 		{

@@ -56,9 +56,14 @@ namespace Analyser.Tests
 	}
 
 	/// <summary>A fresh folder of files, and the ways the program is run on them.</summary>
-	internal sealed class Workspace
+	internal sealed class Workspace : IDisposable
 	{
 		public readonly string Root = Directory.CreateTempSubdirectory("analyser").FullName;
+
+		public void Dispose()
+		{
+			Directory.Delete(Root, true);
+		}
 
 		public string Write(string name, string text)
 		{
