@@ -310,10 +310,6 @@ namespace java.lang
 		/// </summary>
 		public static string toString(double d)
 		{
-			if (double.IsNaN(d))
-			{
-				return "NaN";
-			}
 			if (double.IsInfinity(d))
 			{
 				return d > 0 ? "Infinity" : "-Infinity";

@@ -269,7 +269,7 @@ namespace java.util
 		/// <summary>A snapshot of the entries, in the map's order.</summary>
 		public Set entrySet()
 		{
-			HashSet entries = new HashSet();
+			EntrySet entries = new EntrySet();
 			foreach (KeyValuePair<object, object> pair in Entries)
 			{
 				entries.add(new MapEntry(pair.Key, pair.Value));
@@ -285,6 +285,13 @@ namespace java.util
 				texts.Add(java.lang.Object.instancehelper_toString(pair.Key) + "=" + java.lang.Object.instancehelper_toString(pair.Value));
 			}
 			return "{" + string.Join(", ", texts) + "}";
+		}
+
+		private sealed class EntrySet : AbstractCollection, Set
+		{
+			private readonly List<object> items = new List<object>();
+
+			internal override ICollection<object> Items => items;
 		}
 
 		private sealed class MapEntry : java.lang.Object, Map.Entry
