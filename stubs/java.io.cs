@@ -147,6 +147,10 @@ namespace java.io
 
 		private readonly Queue<char> decoded = new Queue<char>();
 
+		private readonly byte[] bytes = new byte[1];
+
+		private readonly char[] chars = new char[2];
+
 		public InputStreamReader(InputStream input)
 		{
 			this.input = input;
@@ -154,8 +158,6 @@ namespace java.io
 
 		public override int read()
 		{
-			byte[] bytes = new byte[1];
-			char[] chars = new char[2];
 			while (decoded.Count == 0)
 			{
 				int b = input.read();

@@ -320,23 +320,15 @@ namespace java.lang
 			}
 			string sign = d < 0 ? "-" : "";
 			double magnitude = global::System.Math.Abs(d);
-			string text = magnitude.ToString("E16", CultureInfo.InvariantCulture);
-			for (int precision = 0; precision < 17; precision++)
-			{
-				string candidate = magnitude.ToString("E" + precision, CultureInfo.InvariantCulture);
-				if (double.Parse(candidate, CultureInfo.InvariantCulture) == magnitude)
-				{
-					text = candidate;
-					break;
-				}
-			}
+			// "R" gives the shortest round-trip text, as "3.25", "1E+20" or "1.5E-05".
+			string text = magnitude.ToString("R", CultureInfo.InvariantCulture);
 			int exponentIndex = text.IndexOf('E');
-			string digits = text.Substring(0, exponentIndex).Replace(".", "").TrimEnd('0');
-			if (digits.Length == 0)
-			{
-				digits = "0";
-			}
-			int exponent = int.Parse(text.Substring(exponentIndex + 1), CultureInfo.InvariantCulture);
+			string mantissa = exponentIndex < 0 ? text : text.Substring(0, exponentIndex);
+			int point = mantissa.IndexOf('.');
+			int exponent = (exponentIndex < 0 ? 0 : int.Parse(text.Substring(exponentIndex + 1), CultureInfo.InvariantCulture)) + (point < 0 ? mantissa.Length : point) - 1;
+			string digits = mantissa.Replace(".", "");
+			exponent -= digits.Length - digits.TrimStart('0').Length;
+			digits = digits.Trim('0');
 			if (magnitude >= 1e-3 && magnitude < 1e7)
 			{
 				if (exponent >= 0)

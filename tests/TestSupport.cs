@@ -46,13 +46,6 @@ namespace Analyser.Tests
 		{
 			Lines.Add(lineNumber + ":" + line.toString());
 		}
-
-		public static List<string> Parse(IParserFactory factory, Options options, string text)
-		{
-			LineRecorder recorder = new LineRecorder();
-			factory.Create(recorder, options).parse(new TextInput(text));
-			return recorder.Lines;
-		}
 	}
 
 	/// <summary>A fresh folder of files, and the ways the program is run on them.</summary>
