@@ -76,13 +76,13 @@ namespace com.obnovan.simian
 		{
 			StringCharacterIterator iterator = new StringCharacterIterator(str);
 			// Trailing spaces are trimmed by walking back from the end. An all-space or empty
-			// string leaves the iterator at Done and appends nothing.
+			// string ends the walk at Done and appends nothing.
 			char c = iterator.last();
 			while (c == ' ')
 			{
 				c = iterator.previous();
 			}
-			if (iterator.current() != Done)
+			if (c != Done)
 			{
 				int count = iterator.getIndex() + 1;
 				c = iterator.first();

@@ -41,6 +41,9 @@ namespace com.obnovan.simian
 			Guard.RequireNotNull(filename, "filename");
 			Guard.RequireNotNull(language, "language");
 			filename_ = filename;
+			rawLineCount_ = -1;
+			significantLineCount_ = -1;
+			processed_ = false;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -361,10 +361,19 @@ namespace com.obnovan.simian
                     return this.ReadRestOfLine();
                 }
                 // A slash not followed by a comment opener is still read as a rest-of-line comment
-                // when the slash has the comment class.
+                // when the slash has the comment class. The character after it starts the comment
+                // text, and a line end or end of input there ends an empty comment.
                 if ((classes[47] & CtComment) != 0)
                 {
-                    return this.ReadRestOfLine();
+                    if (c == Newline || c < 0)
+                    {
+                        this.peekChar = c;
+                        this.TextValue = "";
+                        return this.tokenType = RestOfLineToken;
+                    }
+                    int token = this.ReadRestOfLine();
+                    this.TextValue = (char)c + this.TextValue;
+                    return token;
                 }
                 this.peekChar = c;
                 return this.tokenType = 47;

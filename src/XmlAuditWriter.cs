@@ -14,10 +14,11 @@ namespace com.obnovan.simian
     internal sealed class XmlAuditWriter : PrintingAuditListener
     {
         [cli.MethodImpl(cli.MethodImplOptions.NoInlining)]
-        private string EscapeAmpersands(string value)
+        private string EscapeAttribute(string value)
         {
-            // Only ampersands are escaped; quotes and angle brackets pass through unchanged.
-            return java.lang.String.instancehelper_replaceAll(value, "&", "&amp;");
+            // Ampersands go first, so the entities written for quotes and angle brackets stay as
+            // they are.
+            return value.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         [cli.MethodImpl(cli.MethodImplOptions.NoInlining)]
@@ -47,8 +48,8 @@ namespace com.obnovan.simian
             while (iterator.hasNext())
             {
                 var entry = (java.util.Map.Entry)iterator.next();
-                // Option keys and values go into attributes without escaping.
-                stringBuilder.append(' ').append(entry.getKey()).append("=\"").append(entry.getValue()).append('"');
+                // Option keys are plain names; their values are escaped as attribute text.
+                stringBuilder.append(' ').append(entry.getKey()).append("=\"").append(EscapeAttribute(java.lang.Object.instancehelper_toString(entry.getValue()))).append('"');
             }
             stringBuilder.append('>');
             WriteLine(stringBuilder.toString());
@@ -68,8 +69,7 @@ namespace com.obnovan.simian
         public override void block(Block block)
         {
             Guard.RequireNotNull(block, "block");
-            // The filename is the only value escaped, and only its ampersands.
-            WriteLine(new java.lang.StringBuilder().append("            <block sourceFile=\"").append(EscapeAmpersands(block.getSourceFile().getFilename())).append("\" startLineNumber=\"").append(block.getStartLineNumber()).append("\" endLineNumber=\"").append(block.getEndLineNumber()).append("\"/>").toString());
+            WriteLine(new java.lang.StringBuilder().append("            <block sourceFile=\"").append(EscapeAttribute(block.getSourceFile().getFilename())).append("\" startLineNumber=\"").append(block.getStartLineNumber()).append("\" endLineNumber=\"").append(block.getEndLineNumber()).append("\"/>").toString());
         }
 
         [cli.MethodImpl(cli.MethodImplOptions.NoInlining)]
@@ -82,9 +82,10 @@ namespace com.obnovan.simian
                 // The CDATA markers are written with no indent so the text inside stays exactly as
                 // it is.
                 Write("<![CDATA[");
-                // Each "]]" splits the section, e.g. "a]]b" becomes "a]]><![CDATA[b", so the text
-                // itself can never close the CDATA early.
-                Write(text.Replace("]]", "]]><![CDATA["));
+                // Each "]]" ends one section and the next begins, e.g. "a]]>b" becomes
+                // "a]]]]><![CDATA[>b", so the text itself can never close the CDATA early and
+                // every bracket is kept.
+                Write(text.Replace("]]", "]]]]><![CDATA["));
                 WriteLine("]]>");
                 WriteLine("            </text>");
             }

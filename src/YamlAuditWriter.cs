@@ -14,6 +14,14 @@ namespace com.obnovan.simian
     internal sealed class YamlAuditWriter : PrintingAuditListener
     {
         [cli.MethodImpl(cli.MethodImplOptions.NoInlining)]
+        private string EscapeDoubleQuoted(string value)
+        {
+            // Backslashes are doubled first; then quotes become \" and newlines become \n, so the
+            // value stays on one line inside a double-quoted scalar.
+            return java.lang.String.instancehelper_replaceAll(java.lang.String.instancehelper_replaceAll(java.lang.String.instancehelper_replaceAll(value, "\\\\", "\\\\\\\\"), "\"", "\\\\\""), "\n", "\\\\n");
+        }
+
+        [cli.MethodImpl(cli.MethodImplOptions.NoInlining)]
         public YamlAuditWriter(java.io.OutputStream output, bool includeBanner)
             : base(output)
         {
@@ -69,9 +77,7 @@ namespace com.obnovan.simian
         public override void block(Block block)
         {
             Guard.RequireNotNull(block, "block");
-            // The filename is quoted but not escaped, so a quote in a filename ends up inside the
-            // YAML string as written.
-            WriteLine(new java.lang.StringBuilder().append("            - sourceFile: \"").append(block.getSourceFile().getFilename()).append("\"").toString());
+            WriteLine(new java.lang.StringBuilder().append("            - sourceFile: \"").append(EscapeDoubleQuoted(block.getSourceFile().getFilename())).append("\"").toString());
             WriteLine(new java.lang.StringBuilder().append("              startLineNumber: ").append(block.getStartLineNumber()).toString());
             WriteLine(new java.lang.StringBuilder().append("              endLineNumber: ").append(block.getEndLineNumber()).toString());
         }
@@ -83,9 +89,7 @@ namespace com.obnovan.simian
             if (text != null)
             {
                 Write("          text: \"");
-                // Quotes become \" and newlines become \n, so the text stays on one line inside a
-                // double-quoted scalar.
-                Write(java.lang.String.instancehelper_replaceAll(java.lang.String.instancehelper_replaceAll(text, "\"", "\\\\\""), "\n", "\\\\n"));
+                Write(EscapeDoubleQuoted(text));
                 WriteLine("\"");
             }
         }

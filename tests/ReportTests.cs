@@ -83,6 +83,28 @@ namespace Analyser.Tests
 		}
 
 		[Fact]
+		public void XmlAndYamlKeepEveryCharacterOfTheNamesTheOptionsAndTheText()
+		{
+			string text = "int f(int a[][2]) {\n    int x = a[b[0]][1];\n    char *s = \"a\\\\b\";\n    return x;";
+			string a = workspace.Write("a\"q.c", text + "\n}\n");
+			string b = workspace.Write("b\\s&<d>.c", text + "\n}\n");
+			Options options = new Options();
+			options.setThreshold(3);
+			options.setOption(Option.REPORT_DUPLICATE_TEXT, true);
+			options.setOption(Option.IGNORE_BLOCKS, BlockMarkers.Parse("<%:\"&"));
+
+			XElement check = XDocument.Parse(Workspace.Check(options, "xml", a, b)).Root.Element("check");
+			Assert.Equal("[<%:\"&]", (string)check.Attribute("ignoreBlocks"));
+			Assert.Equal(new[] { a, b }, check.Element("set").Elements("block").Select(block => block.Attribute("sourceFile").Value).OrderBy(name => name));
+			Assert.Equal(text, check.Element("set").Element("text").Value.Trim());
+
+			string yaml = Workspace.Check(options, "yaml", a, b);
+			Assert.Contains("- sourceFile: \"" + a.Replace("\"", "\\\"") + "\"\n", yaml);
+			Assert.Contains("- sourceFile: \"" + b.Replace("\\", "\\\\") + "\"\n", yaml);
+			Assert.Contains("text: \"int f(int a[][2]) {\\n    int x = a[b[0]][1];\\n    char *s = \\\"a\\\\\\\\b\\\";\\n    return x;\"\n", yaml);
+		}
+
+		[Fact]
 		public void AnUnreadableFileFailsTheDuplicateText()
 		{
 			(string a, string b) = workspace.SharedCFiles();
