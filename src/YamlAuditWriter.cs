@@ -18,7 +18,7 @@ namespace com.obnovan.simian
         {
             // Backslashes are doubled first; then quotes become \" and newlines become \n, so the
             // value stays on one line inside a double-quoted scalar.
-            return java.lang.String.instancehelper_replaceAll(java.lang.String.instancehelper_replaceAll(java.lang.String.instancehelper_replaceAll(value, "\\\\", "\\\\\\\\"), "\"", "\\\\\""), "\n", "\\\\n");
+            return value.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n");
         }
 
         [cli.MethodImpl(cli.MethodImplOptions.NoInlining)]
