@@ -100,7 +100,7 @@ namespace com.obnovan.simian
 					cursor.Remove();
 				}
 			}
-			return store.D() > 0;
+			return store.Size() > 0;
 		}
 
 		/// <summary>

@@ -16,11 +16,11 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal sealed override int FindNextIndex()
 		{
-			if (expectedModCount != source.D())
+			if (expectedModCount != source.Size())
 			{
 				throw new java.util.ConcurrentModificationException();
 			}
-			byte[] markers = source.I;
+			byte[] markers = source.States;
 			int index = cursor;
 			while (true)
 			{

@@ -12,28 +12,28 @@ namespace com.obnovan.simian
 
 		protected internal const byte Removed = 2;
 
-		protected internal byte[] I;
+		protected internal byte[] States;
 
 		protected internal int size;
 
 		public ByteSource(int capacity)
 		{
-			I = new byte[capacity];
+			States = new byte[capacity];
 		}
 
-		public override int C()
+		public override int Capacity()
 		{
-			return I.Length;
+			return States.Length;
 		}
 
-		public override int D()
+		public override int Size()
 		{
 			return size;
 		}
 
-		public override void B(int slot)
+		public override void RemoveAt(int slot)
 		{
-			I[slot] = Removed;
+			States[slot] = Removed;
 			size--;
 		}
 	}

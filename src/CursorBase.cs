@@ -24,11 +24,11 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Remove()
 		{
-			if (expectedModCount != collection.D())
+			if (expectedModCount != collection.Size())
 			{
 				throw new java.util.ConcurrentModificationException();
 			}
-			collection.B(cursor);
+			collection.RemoveAt(cursor);
 			// This cursor's own removal changed the collection, so the expected count is kept in
 			// step with it to avoid failing the next check.
 			expectedModCount--;
@@ -38,8 +38,8 @@ namespace com.obnovan.simian
 		public CursorBase(IndexedCollection collection)
 		{
 			this.collection = collection;
-			expectedModCount = this.collection.D();
-			cursor = this.collection.C();
+			expectedModCount = this.collection.Size();
+			cursor = this.collection.Capacity();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

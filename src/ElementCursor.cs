@@ -18,19 +18,19 @@ namespace com.obnovan.simian
 
 		public long GetLongElement()
 		{
-			return store.K[cursor];
+			return store.Keys[cursor];
 		}
 
 		public object GetElement()
 		{
-			return store.M[cursor];
+			return store.Values[cursor];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public object ReplaceElement(object element)
 		{
 			object result = GetElement();
-			store.M[cursor] = element;
+			store.Values[cursor] = element;
 			return result;
 		}
 

@@ -8,9 +8,9 @@ namespace com.obnovan.simian
 	{
 		private const int InitialCapacity = 64;
 
-		internal long[] K;
+		internal long[] Keys;
 
-		internal object[] M;
+		internal object[] Values;
 
 		private int used;
 
@@ -20,37 +20,37 @@ namespace com.obnovan.simian
 
 		private ElementStore(int capacity) : base(capacity)
 		{
-			K = new long[capacity];
-			M = new object[capacity];
+			Keys = new long[capacity];
+			Values = new object[capacity];
 		}
 
-		public override void B(int slot)
+		public override void RemoveAt(int slot)
 		{
-			base.B(slot);
-			M[slot] = null;
+			base.RemoveAt(slot);
+			Values[slot] = null;
 		}
 
 		public object Get(long key)
 		{
 			int slot = FindSlot(key);
-			return I[slot] == Full ? M[slot] : null;
+			return States[slot] == Full ? Values[slot] : null;
 		}
 
 		public void Put(long key, object value)
 		{
 			int slot = FindSlot(key);
-			if (I[slot] != Full)
+			if (States[slot] != Full)
 			{
-				if (I[slot] == Free)
+				if (States[slot] == Free)
 				{
 					used++;
 				}
-				I[slot] = Full;
-				K[slot] = key;
+				States[slot] = Full;
+				Keys[slot] = key;
 				size++;
 			}
-			M[slot] = value;
-			if (used * 4 >= C() * 3)
+			Values[slot] = value;
+			if (used * 4 >= Capacity() * 3)
 			{
 				Grow();
 			}
@@ -61,36 +61,36 @@ namespace com.obnovan.simian
 		/// </summary>
 		private int FindSlot(long key)
 		{
-			int slot = (int)(((ulong)key * 0x9E3779B97F4A7C15UL >> 32) % (ulong)C());
+			int slot = (int)(((ulong)key * 0x9E3779B97F4A7C15UL >> 32) % (ulong)Capacity());
 			int reusable = -1;
-			while (I[slot] != Free)
+			while (States[slot] != Free)
 			{
-				if (I[slot] == Full && K[slot] == key)
+				if (States[slot] == Full && Keys[slot] == key)
 				{
 					return slot;
 				}
-				if (I[slot] == Removed && reusable == -1)
+				if (States[slot] == Removed && reusable == -1)
 				{
 					reusable = slot;
 				}
-				slot = (slot + 1) % C();
+				slot = (slot + 1) % Capacity();
 			}
 			return reusable != -1 ? reusable : slot;
 		}
 
 		private void Grow()
 		{
-			ElementStore larger = new ElementStore(C() * 2);
-			for (int slot = 0; slot < C(); slot++)
+			ElementStore larger = new ElementStore(Capacity() * 2);
+			for (int slot = 0; slot < Capacity(); slot++)
 			{
-				if (I[slot] == Full)
+				if (States[slot] == Full)
 				{
-					larger.Put(K[slot], M[slot]);
+					larger.Put(Keys[slot], Values[slot]);
 				}
 			}
-			I = larger.I;
-			K = larger.K;
-			M = larger.M;
+			States = larger.States;
+			Keys = larger.Keys;
+			Values = larger.Values;
 			used = larger.used;
 		}
 	}

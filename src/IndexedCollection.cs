@@ -8,16 +8,16 @@ namespace com.obnovan.simian
 		/// <summary>
 		/// The number of slots, where a cursor starts.
 		/// </summary>
-		public abstract int C();
+		public abstract int Capacity();
 
 		/// <summary>
 		/// The number of entries; a cursor compares it to spot a change made behind its back.
 		/// </summary>
-		public abstract int D();
+		public abstract int Size();
 
 		/// <summary>
 		/// Removes the entry in the given slot.
 		/// </summary>
-		public abstract void B(int slot);
+		public abstract void RemoveAt(int slot);
 	}
 }

@@ -97,7 +97,7 @@ namespace Analyser.Tests
 				store.Put(key * 64, key);
 			}
 			store.Put(64, "replaced");
-			Assert.Equal(400, store.D());
+			Assert.Equal(400, store.Size());
 			Assert.Equal(-200L, store.Get(-200 * 64));
 			Assert.Equal("replaced", store.Get(64));
 			Assert.Null(store.Get(1));
@@ -111,7 +111,7 @@ namespace Analyser.Tests
 					cursor.Remove();
 				}
 			}
-			Assert.Equal(200, store.D());
+			Assert.Equal(200, store.Size());
 			Assert.Null(store.Get(-64));
 			Assert.Equal(199L, store.Get(199 * 64));
 			store.Put(-64, "again");
