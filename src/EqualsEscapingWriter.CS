@@ -11,7 +11,7 @@ namespace com.obnovan.simian
 		{
 			if ("=begin".Equals(value) || "=end".Equals(value))
 			{
-				base.Write(value, 5);
+				base.Write(value, ICodeWriter.Keyword);
 			}
 			else
 			{
@@ -37,7 +37,7 @@ namespace com.obnovan.simian
 		{
 			if (start < end)
 			{
-				base.Write(value.Substring(start, end - start), 0);
+				base.Write(value.Substring(start, end - start), ICodeWriter.Word);
 			}
 		}
 		

@@ -6,25 +6,26 @@ namespace com.obnovan.simian
     public interface ICodeWriter
     {
         /// <summary>
-        /// Kinds of character used by code writers, numbered 0 to 5.
+        /// Kinds of word that a writer is given, numbered 0 to 5: a word not yet classified, then
+        /// a function name, a variable name, a constant, a type name and a keyword.
         /// </summary>
-        public const int Whitespace = 0;
+        public const int Word = 0;
 
-        public const int Digit = 1;
+        public const int Function = 1;
 
-        public const int Format = 2;
+        public const int Variable = 2;
 
-        public const int Tab = 3;
+        public const int Constant = 3;
 
-        public const int End = 4;
+        public const int Type = 4;
 
-        public const int Control = 5;
+        public const int Keyword = 5;
 
         void Write(int value);
 
         void Write(double value);
 
-        void Write(string text, int value);
+        void Write(string text, int kind);
 
         void Write(string text, char value);
 

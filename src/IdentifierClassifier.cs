@@ -6,34 +6,34 @@ namespace com.obnovan.simian
 {
 	/// <summary>
 	/// Classifies each identifier into a numeric kind before passing it on. A plain lowercase-led
-	/// name is held back until the next token shows whether it is followed by '(' (kind 1) or not
-	/// (kind 2).
+	/// name is held back until the next token shows whether it is followed by '(' (a function) or
+	/// not (a variable).
 	/// </summary>
 	internal sealed class IdentifierClassifier : ListenerDecorator
 	{
-		private readonly Set transactSQLKeywords_;
+		private readonly Set types_;
 
-		private readonly Set functionKeywords_;
+		private readonly Set keywords_;
 
 		private string name_;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public IdentifierClassifier(ICodeWriter handlerBase, Set transactSQLKeywords, Set functionKeywords) : base(handlerBase)
+		public IdentifierClassifier(ICodeWriter handlerBase, Set types, Set keywords) : base(handlerBase)
 		{
-			Guard.RequireNotNull(transactSQLKeywords, "types");
-			Guard.RequireNotNull(functionKeywords, "keywords");
-			transactSQLKeywords_ = transactSQLKeywords;
-			functionKeywords_ = functionKeywords;
+			Guard.RequireNotNull(types, "types");
+			Guard.RequireNotNull(keywords, "keywords");
+			types_ = types;
+			keywords_ = keywords;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void processPendingName()
 		{
-			// Flushes a held name as kind 2, since whatever token follows is not an opening
+			// Flushes a held name as a variable, since whatever token follows is not an opening
 			// parenthesis.
 			if (name_ != null)
 			{
-				base.Write(name_, 2);
+				base.Write(name_, ICodeWriter.Variable);
 				name_ = null;
 			}
 		}
@@ -77,25 +77,25 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void Write(string name, int beginLine)
+		public override void Write(string name, int kind)
 		{
 			Guard.RequireNotNull(name, "name");
 			processPendingName();
-			if (transactSQLKeywords_.contains(name))
+			if (types_.contains(name))
 			{
-				base.Write(name, 4);
+				base.Write(name, ICodeWriter.Type);
 			}
-			else if (functionKeywords_.contains(name))
+			else if (keywords_.contains(name))
 			{
-				base.Write(name, 5);
+				base.Write(name, ICodeWriter.Keyword);
 			}
 			else if (isAllUppercase(name))
 			{
-				base.Write(name, 3);
+				base.Write(name, ICodeWriter.Constant);
 			}
 			else if (isUppercasedFirst(name))
 			{
-				base.Write(name, 4);
+				base.Write(name, ICodeWriter.Type);
 			}
 			else
 			{
@@ -119,11 +119,11 @@ namespace com.obnovan.simian
 			{
 				if (c == '(')
 				{
-					base.Write(name_, 1);
+					base.Write(name_, ICodeWriter.Function);
 				}
 				else
 				{
-					base.Write(name_, 2);
+					base.Write(name_, ICodeWriter.Variable);
 				}
 				name_ = null;
 			}

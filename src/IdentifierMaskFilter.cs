@@ -9,11 +9,11 @@ namespace com.obnovan.simian
 		}
 		
 		/// <summary>
-		/// Every kind except 5 is replaced by the mask, and kind 5 passes through unchanged.
+		/// Every kind but a keyword is replaced by the mask, and keywords pass through unchanged.
 		/// </summary>
 		public override void Write(string name, int kind)
 		{
-			if (kind != 5)
+			if (kind != ICodeWriter.Keyword)
 			{
 				this.Write(Mask);
 				return;

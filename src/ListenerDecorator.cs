@@ -27,9 +27,9 @@ namespace com.obnovan.simian
             this.decorated.Write(number);
         }
 
-        public virtual void Write(string word, int flags)
+        public virtual void Write(string word, int kind)
         {
-            this.decorated.Write(word, flags);
+            this.decorated.Write(word, kind);
         }
 
         public virtual void Write(string text, char quote)

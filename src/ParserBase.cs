@@ -29,7 +29,7 @@ namespace com.obnovan.simian
                         this.Write(tokenizer.TextValue);
                         break;
                     case Tokenizer.WordToken:
-                        this.Write(tokenizer.TextValue, 0);
+                        this.Write(tokenizer.TextValue, ICodeWriter.Word);
                         break;
                     case Tokenizer.NumberToken:
                         this.Write(tokenizer.NumberValue);

@@ -9,11 +9,11 @@ namespace com.obnovan.simian
 		}
 		
 		/// <summary>
-		/// Only kind 2 is masked, and every other kind passes through unchanged.
+		/// Only variable names are masked, and every other kind passes through unchanged.
 		/// </summary>
 		public override void Write(string name, int kind)
 		{
-			if (kind != 2)
+			if (kind != ICodeWriter.Variable)
 			{
 				base.Write(name, kind);
 				return;

@@ -7,13 +7,13 @@ namespace com.obnovan.simian
 		}
 		
 		/// <summary>
-		/// For kind 4 it keeps only the text from the last upper-case letter onwards, for example
+		/// For a type name it keeps only the text from the last upper-case letter onwards, for example
 		/// FilterReader becomes Reader.
 		/// </summary>
 		public override void Write(string name, int kind)
 		{
 			Guard.RequireNotNull(name, "name");
-			if (kind != 4)
+			if (kind != ICodeWriter.Type)
 			{
 				base.Write(name, kind);
 				return;

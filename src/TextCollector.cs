@@ -52,7 +52,7 @@ namespace com.obnovan.simian
             this.needsSeparator = false;
         }
 
-        public void Write(string word, int flags)
+        public void Write(string word, int kind)
         {
             this.AppendSeparatorIfNeeded();
             this.line.AppendString(word);

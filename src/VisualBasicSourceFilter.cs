@@ -55,24 +55,24 @@ namespace com.obnovan.simian
 
 			/// <summary>
 			/// Type names take precedence over statement keywords; any other name is written as
-			/// type 2.
+			/// a variable.
 			/// </summary>
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override void Write(string name, int type)
 			{
 				Guard.RequireNotNull(name, "name");
-				// The order matters: a name in both sets is written as a type name (4).
+				// The order matters: a name in both sets is written as a type name.
 				if (VisualBasicSourceFilter.GetTypeNames().contains(name))
 				{
-					base.Write(name, 4);
+					base.Write(name, ICodeWriter.Type);
 				}
 				else if (VisualBasicSourceFilter.GetStatementKeywords().contains(name))
 				{
-					base.Write(name, 5);
+					base.Write(name, ICodeWriter.Keyword);
 				}
 				else
 				{
-					base.Write(name, 2);
+					base.Write(name, ICodeWriter.Variable);
 				}
 			}
 		}

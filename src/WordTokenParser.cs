@@ -6,7 +6,7 @@ namespace com.obnovan.simian
 {
 	/// <summary>
 	/// Splits each logical line into fields. The first word is skipped, the second is written as
-	/// kind 5, then come the operands, and anything after them is written as trailing text.
+	/// a keyword, then come the operands, and anything after them is written as trailing text.
 	/// </summary>
 	internal sealed class WordTokenParser : java.lang.Object, IStreamParser
 	{
@@ -77,7 +77,7 @@ namespace com.obnovan.simian
 			string word = readWord(iterator);
 			if (word != null)
 			{
-				writer_.Write(word, 5);
+				writer_.Write(word, ICodeWriter.Keyword);
 			}
 		}
 
