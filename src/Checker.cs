@@ -68,9 +68,9 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal Block CreateBlock(SourceFile sourceFile, int lineNumber, int lineCount, long chksum, Block block)
+		internal Block CreateBlock(SourceFile sourceFile, int startLineNumber, int endLineNumber, long hash, Block previous)
 		{
-			return duplicationManager_.CreateBlock(sourceFile, lineNumber, lineCount, chksum, block);
+			return duplicationManager_.CreateBlock(sourceFile, startLineNumber, endLineNumber, hash, previous);
 		}
 	}
 }

@@ -31,9 +31,8 @@ namespace com.obnovan.simian
                 tokenizer.MarkWordRange(35, 35);
                 tokenizer.SetLineComments(true);
                 tokenizer.SetBlockComments(true);
-                // This call sets the dash-comment flag, so a double dash begins a rest-of-line
-                // comment.
-                tokenizer.SetNegativeNumbers(true);
+                // A double dash begins a rest-of-line comment.
+                tokenizer.SetDashComments(true);
                 // Semicolons are treated as whitespace so statement terminators do not affect
                 // matching.
                 tokenizer.MarkWhitespaceRange(59, 59);

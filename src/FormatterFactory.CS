@@ -19,30 +19,30 @@ namespace com.obnovan.simian
 			return type.Equals(PlainFormat) || type.Equals(XmlFormat) || type.Equals(EmacsFormat) || type.Equals(VsFormat) || type.Equals(YamlFormat);
 		}
 		
-		public static AuditListener CreateListener(string type, java.io.OutputStream stream, bool closeStream)
+		public static AuditListener CreateListener(string type, java.io.OutputStream stream, bool includeBanner)
 		{
 			Guard.RequireNotNull(type, "type");
 			Guard.RequireNotNull(stream, "out");
 			PrintingAuditListener listener = null;
 			if (type.Equals(PlainFormat))
 			{
-				listener = new TextAuditWriter(stream, closeStream);
+				listener = new TextAuditWriter(stream, includeBanner);
 			}
 			else if (type.Equals(XmlFormat))
 			{
-				listener = new XmlAuditWriter(stream, closeStream);
+				listener = new XmlAuditWriter(stream, includeBanner);
 			}
 			else if (type.Equals(EmacsFormat))
 			{
-				listener = new VisualStudioReporter(stream, closeStream);
+				listener = new VisualStudioReporter(stream, includeBanner);
 			}
 			else if (type.Equals(VsFormat))
 			{
-				listener = new DuplicateBlockListener(stream, closeStream);
+				listener = new DuplicateBlockListener(stream, includeBanner);
 			}
 			else if (type.Equals(YamlFormat))
 			{
-				listener = new YamlAuditWriter(stream, closeStream);
+				listener = new YamlAuditWriter(stream, includeBanner);
 			}
 			else
 			{

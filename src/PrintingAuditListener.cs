@@ -22,7 +22,7 @@ namespace com.obnovan.simian
 
 		public abstract void block(Block block);
 
-		public abstract void endSet(string currentFilename);
+		public abstract void endSet(string text);
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void endCheck(CheckSummary summary)

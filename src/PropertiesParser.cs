@@ -17,7 +17,7 @@ namespace com.obnovan.simian
 			tokenizer.MarkWordRange('@', '@');
 			tokenizer.MarkWordRange('$', '$');
 			tokenizer.MarkWordRange('=', '=');
-			tokenizer.MarkSymbol('#');
+			tokenizer.MarkComment('#');
 			tokenizer.ClearCharClass('.');
 			tokenizer.ClearCharClass('/');
 			return this.ParseTokens(tokenizer);

@@ -407,7 +407,7 @@ namespace com.obnovan.simian
             this.MarkWordRange(65, 90);
             this.MarkWordRange(160, 255);
             this.MarkWhitespaceRange(0, 32);
-            this.MarkSymbol(47);
+            this.MarkComment(47);
             this.MarkQuote(34);
             this.MarkQuote(39);
             this.MarkNumberChars();
@@ -449,7 +449,7 @@ namespace com.obnovan.simian
             this.blockComments = value;
         }
 
-        public void SetNegativeNumbers(bool value)
+        public void SetDashComments(bool value)
         {
             this.dashComments = value;
         }
@@ -495,7 +495,7 @@ namespace com.obnovan.simian
             }
         }
 
-        public void MarkSymbol(int c)
+        public void MarkComment(int c)
         {
             if (c >= 0 && c < this.charClasses.Length)
             {
