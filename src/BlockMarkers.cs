@@ -26,16 +26,16 @@ namespace com.obnovan.simian
 			this.end = end;
 		}
 		
-		public bool isStart(java.lang.CharSequence cs)
+		public bool isStart(java.lang.CharSequence text)
 		{
-			Guard.RequireNotNull(cs.ToObject(), "text");
-			return this.StartsWith(cs, this.start);
+			Guard.RequireNotNull(text.ToObject(), "text");
+			return this.StartsWith(text, this.start);
 		}
 		
-		public bool isEnd(java.lang.CharSequence cs)
+		public bool isEnd(java.lang.CharSequence text)
 		{
-			Guard.RequireNotNull(cs.ToObject(), "text");
-			return this.StartsWith(cs, this.end);
+			Guard.RequireNotNull(text.ToObject(), "text");
+			return this.StartsWith(text, this.end);
 		}
 		
 		public override string toString()
@@ -52,11 +52,11 @@ namespace com.obnovan.simian
 			Guard.RequireNotNull(str, "s");
 			int separator = java.lang.String.instancehelper_indexOf(str, ':');
 			Guard.RequireTrue(separator > 0, "invalid block markers");
-			string str1 = java.lang.String.instancehelper_trim(java.lang.String.instancehelper_substring(str, 0, separator));
-			string str2 = java.lang.String.instancehelper_trim(java.lang.String.instancehelper_substring(str, separator + 1));
-			Guard.RequireTrue(java.lang.String.instancehelper_length(str1) > 0, "invalid block markers");
-			Guard.RequireTrue(java.lang.String.instancehelper_length(str2) > 0, "invalid block markers");
-			return new BlockMarkers(str1, str2);
+			string start = java.lang.String.instancehelper_trim(java.lang.String.instancehelper_substring(str, 0, separator));
+			string end = java.lang.String.instancehelper_trim(java.lang.String.instancehelper_substring(str, separator + 1));
+			Guard.RequireTrue(java.lang.String.instancehelper_length(start) > 0, "invalid block markers");
+			Guard.RequireTrue(java.lang.String.instancehelper_length(end) > 0, "invalid block markers");
+			return new BlockMarkers(start, end);
 		}
 	}
 }

@@ -26,13 +26,13 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool Track(CharSequence str)
+		public bool Track(CharSequence text)
 		{
-			if (markers_.isStart(str))
+			if (markers_.isStart(text))
 			{
 				ignoreBlockDepth_++;
 			}
-			else if (markers_.isEnd(str))
+			else if (markers_.isEnd(text))
 			{
 				ignoreBlockDepth_--;
 				// An unmatched end marker clamps the depth to zero instead of going negative.

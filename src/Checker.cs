@@ -8,30 +8,30 @@ namespace com.obnovan.simian
 
 		private readonly ICheckContext duplicationManager_;
 
-		private readonly Options o_;
+		private readonly Options options_;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public Checker(AuditListener al, Options o)
+		public Checker(AuditListener listener, Options options)
 		{
-			Guard.RequireNotNull(o, "options");
-			AuditListener auditListener = al;
+			Guard.RequireNotNull(options, "options");
+			AuditListener auditListener = listener;
 			// The duplicate-text listener wraps the caller's listener before the summarizer goes
 			// outside it, so the summarizer sees every event first.
-			if (o.hasOption(Option.REPORT_DUPLICATE_TEXT))
+			if (options.hasOption(Option.REPORT_DUPLICATE_TEXT))
 			{
 				auditListener = new DuplicateTextListener(auditListener);
 			}
 			auditListener_ = new DuplicationSummarizer(auditListener);
-			duplicationManager_ = new BlockCollector(o.getThreshold());
-			o_ = o;
+			duplicationManager_ = new BlockCollector(options.getThreshold());
+			options_ = options;
 			// startCheck is sent in the constructor, so creating a Checker already begins a
 			// report.
-			auditListener_.startCheck(o_);
+			auditListener_.startCheck(options_);
 		}
 
 		public Options getOptions()
 		{
-			return o_;
+			return options_;
 		}
 
 		public AuditListener getListener()
@@ -46,9 +46,9 @@ namespace com.obnovan.simian
 			// read below.
 			duplicationManager_.AddListener(auditListener_);
 			auditListener_.endCheck();
-			if (o_.hasOption(Option.FAIL_ON_DUPLICATION))
+			if (options_.hasOption(Option.FAIL_ON_DUPLICATION))
 			{
-				object option = o_.getOption(Option.FAIL_ON_DUPLICATION);
+				object option = options_.getOption(Option.FAIL_ON_DUPLICATION);
 				// An integer option is a percentage limit, and the check passes only while
 				// duplication stays strictly below it. For example, 10 passes at 9.9% and fails at
 				// 10%. Any other value fails on even one duplicate line.

@@ -11,9 +11,9 @@ namespace com.obnovan.simian
 		private readonly AuditListener listener_;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void startCheck(Options o)
+		public virtual void startCheck(Options options)
 		{
-			listener_.startCheck(o);
+			listener_.startCheck(options);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -24,9 +24,9 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void fileProcessed(SourceFile sf)
+		public virtual void fileProcessed(SourceFile sourceFile)
 		{
-			listener_.fileProcessed(sf);
+			listener_.fileProcessed(sourceFile);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -42,15 +42,15 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void endSet(string str)
+		public virtual void endSet(string text)
 		{
-			listener_.endSet(str);
+			listener_.endSet(text);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void endCheck(CheckSummary cs)
+		public virtual void endCheck(CheckSummary summary)
 		{
-			listener_.endCheck(cs);
+			listener_.endCheck(summary);
 		}
 	}
 }

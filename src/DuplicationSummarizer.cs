@@ -26,18 +26,18 @@ namespace com.obnovan.simian
 		{
 		}
 
-		public override void startCheck(Options o)
+		public override void startCheck(Options options)
 		{
 			stopwatch_.Restart();
-			base.startCheck(o);
+			base.startCheck(options);
 		}
 
-		public override void fileProcessed(SourceFile sf)
+		public override void fileProcessed(SourceFile sourceFile)
 		{
 			totalFileCount_++;
-			totalRawLineCount_ += sf.getRawLineCount();
-			totalSignificantLineCount_ += sf.getSignificantLineCount();
-			base.fileProcessed(sf);
+			totalRawLineCount_ += sourceFile.getRawLineCount();
+			totalSignificantLineCount_ += sourceFile.getSignificantLineCount();
+			base.fileProcessed(sourceFile);
 		}
 
 		public override void startSet(int lineCount)

@@ -21,16 +21,16 @@ namespace com.obnovan.simian
 		
 		private void WriteSplitAtEquals(string value)
 		{
-			int num = 0;
-			int num2 = value.IndexOf('=');
-			while (num2 != -1)
+			int start = 0;
+			int equals = value.IndexOf('=');
+			while (equals != -1)
 			{
-				WriteRange(value, num, num2);
+				WriteRange(value, start, equals);
 				base.Write('=');
-				num = num2 + 1;
-				num2 = value.IndexOf('=', num2 + 1);
+				start = equals + 1;
+				equals = value.IndexOf('=', equals + 1);
 			}
-			WriteRange(value, num, value.Length);
+			WriteRange(value, start, value.Length);
 		}
 		
 		private void WriteRange(string value, int start, int end)

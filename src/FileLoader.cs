@@ -23,47 +23,47 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void load(string str)
+		public void load(string filename)
 		{
-			Guard.RequireNotNull((object)str, "filename");
-			load(new java.io.File(str));
+			Guard.RequireNotNull((object)filename, "filename");
+			load(new java.io.File(filename));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public FileLoader(StreamLoader sl)
+		public FileLoader(StreamLoader streamLoader)
 		{
-			Guard.RequireNotNull(sl, "streamLoader");
-			streamLoader = sl;
+			Guard.RequireNotNull(streamLoader, "streamLoader");
+			this.streamLoader = streamLoader;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void load(java.io.File[] farr)
+		public void load(java.io.File[] files)
 		{
-			Guard.RequireNotNull((object)farr, "files");
+			Guard.RequireNotNull((object)files, "files");
 			int i = 0;
 			while (true)
 			{
-				if (i >= farr.Length)
+				if (i >= files.Length)
 				{
 					break;
 				}
-				load(farr[i]);
+				load(files[i]);
 				i++;
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void load(string[] strarr)
+		public void load(string[] filenames)
 		{
-			Guard.RequireNotNull((object)strarr, "filenames");
+			Guard.RequireNotNull((object)filenames, "filenames");
 			int i = 0;
 			while (true)
 			{
-				if (i >= strarr.Length)
+				if (i >= filenames.Length)
 				{
 					break;
 				}
-				load(strarr[i]);
+				load(filenames[i]);
 				i++;
 			}
 		}

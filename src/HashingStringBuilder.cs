@@ -70,9 +70,9 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool MatchesFrom(string s, int start)
 		{
-			for (int num = start; num < java.lang.String.instancehelper_length(s); num++)
+			for (int index = start; index < java.lang.String.instancehelper_length(s); index++)
 			{
-				if (java.lang.String.instancehelper_charAt(s, num) != this.buffer.charAt(num))
+				if (java.lang.String.instancehelper_charAt(s, index) != this.buffer.charAt(index))
 				{
 					return false;
 				}

@@ -17,11 +17,11 @@ namespace com.obnovan.simian
 		private void Run()
 		{
 			output.println(Version.BANNER);
-			int num = 0;
-			while (num < arguments.Length)
+			int index = 0;
+			while (index < arguments.Length)
 			{
-				ProcessArgument(arguments[num]);
-				num++;
+				ProcessArgument(arguments[index]);
+				index++;
 			}
 			if (includes.isEmpty())
 			{
@@ -84,11 +84,11 @@ namespace com.obnovan.simian
 				string name = option.getName();
 				string parameters = option.getParameters();
 				stringBuilder.append(new java.lang.StringBuilder().append("    -").append(name).append(parameters).toString());
-				int num = 28 - (name.Length + parameters.Length);
-				while (num > 0)
+				int padding = 28 - (name.Length + parameters.Length);
+				while (padding > 0)
 				{
 					stringBuilder.append(' ');
-					num--;
+					padding--;
 				}
 				stringBuilder.append(option.getDescription()).append('\n');
 			}
@@ -101,31 +101,31 @@ namespace com.obnovan.simian
 			{
 				UsageError("Missing formatter type");
 			}
-			string text = value.Substring(1).Trim();
-			string text2 = "";
-			int num = text.IndexOf(':');
-			if (num != -1)
+			string type = value.Substring(1).Trim();
+			string fileName = "";
+			int separator = type.IndexOf(':');
+			if (separator != -1)
 			{
-				text2 = text.Substring(num + 1).Trim();
-				text = text.Substring(0, num).Trim();
+				fileName = type.Substring(separator + 1).Trim();
+				type = type.Substring(0, separator).Trim();
 			}
-			if (!FormatterFactory.IsValidFormat(text))
+			if (!FormatterFactory.IsValidFormat(type))
 			{
 				UsageError("Missing/invalid formatter type");
 			}
 			java.io.OutputStream outputStream = output;
-			if (text2.Length > 0)
+			if (fileName.Length > 0)
 			{
 				try
 				{
-					outputStream = new java.io.BufferedOutputStream(new java.io.FileOutputStream(text2));
+					outputStream = new java.io.BufferedOutputStream(new java.io.FileOutputStream(fileName));
 				}
 				catch (java.io.FileNotFoundException ex)
 				{
 					Error(ex.getMessage());
 				}
 			}
-			listeners.add(FormatterFactory.CreateListener(text, outputStream, outputStream != output));
+			listeners.add(FormatterFactory.CreateListener(type, outputStream, outputStream != output));
 		}
 		
 		private void Error(string message)

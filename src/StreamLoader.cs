@@ -14,9 +14,9 @@ namespace com.obnovan.simian
 		private java.util.Map parsers;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void load(string str, java.io.Reader r)
+		public void load(string filename, java.io.Reader r)
 		{
-			sourceFile = checker.CreateSourceFile(str);
+			sourceFile = checker.CreateSourceFile(filename);
 			if (!sourceFile.HasLineCounts())
 			{
 				// Visit increments lineNumber for each line it receives, so after parsing it holds
@@ -89,9 +89,9 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void load(string str, java.io.InputStream @is)
+		public void load(string filename, java.io.InputStream @is)
 		{
-			load(str, (java.io.Reader)new java.io.InputStreamReader(@is));
+			load(filename, (java.io.Reader)new java.io.InputStreamReader(@is));
 		}
 
 		internal static int NextLineNumber(StreamLoader loader)
