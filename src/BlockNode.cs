@@ -25,14 +25,14 @@ namespace com.obnovan.simian
 		public virtual void Detach()
 		{
 			SetSuccessor(null);
-			SetPredecessor((BlockNode)null);
+			SetPredecessor(null);
 			if (firstParent != null)
 			{
-				firstParent.RemoveChild((Block)this);
+				firstParent.RemoveChild(this);
 			}
 			if (secondParent != null)
 			{
-				secondParent.RemoveChild((Block)this);
+				secondParent.RemoveChild(this);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -56,15 +56,15 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal void RemoveParent(Block parent)
 		{
-			Guard.RequireNotNull((object)parent, "block");
+			Guard.RequireNotNull(parent, "block");
 			if (firstParent == parent)
 			{
-				firstParent = (BlockNode)null;
+				firstParent = null;
 				return;
 			}
 			if (secondParent == parent)
 			{
-				secondParent = (BlockNode)null;
+				secondParent = null;
 				return;
 			}
 			Guard.Fail("Not a parent");
@@ -103,7 +103,7 @@ namespace com.obnovan.simian
 			{
 				// Clearing the old neighbour's successor link here calls back into this method
 				// with null, and the equality check ends that call at once.
-				previous.SetSuccessor((BlockNode)null);
+				previous.SetSuccessor(null);
 			}
 			if (block != null)
 			{
@@ -122,7 +122,7 @@ namespace com.obnovan.simian
 			successor = block;
 			if (previous != null)
 			{
-				previous.SetPredecessor((BlockNode)null);
+				previous.SetPredecessor(null);
 			}
 			if (block != null)
 			{

@@ -33,13 +33,13 @@ namespace com.obnovan.simian
 				BlockNode block = (BlockNode)iterator.next();
 				block.Detach();
 			}
-			top = (BlockStack.BlockStackNode)null;
+			top = null;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public java.util.Iterator GetIterator()
 		{
-			return (java.util.Iterator)new BlockStack.BlockStackIterator(top);
+			return new BlockStack.BlockStackIterator(top);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -108,7 +108,7 @@ namespace com.obnovan.simian
 				{
 					BlockNode result = current.GetBlock();
 					current = current.GetBelow();
-					return (object)result;
+					return result;
 				}
 				throw new java.util.NoSuchElementException();
 			}

@@ -39,8 +39,7 @@ namespace com.obnovan.simian
 		[Throws(new string[] { "java.io.IOException" })]
 		public virtual int parse(java.io.Reader r)
 		{
-			CobolLineReader r2 = new CobolLineReader(r);
-			return parse(r2);
+			return parse(new CobolLineReader(r));
 		}
 	}
 }

@@ -47,10 +47,8 @@ namespace com.obnovan.simian
 		{
 			// The cursor is updated before the check, so on exhaustion it is left holding the
 			// negative index.
-			int index = FindNextIndex();
-			int found = index;
-			cursor = index;
-			if (found < 0)
+			cursor = FindNextIndex();
+			if (cursor < 0)
 			{
 				throw new java.util.NoSuchElementException();
 			}

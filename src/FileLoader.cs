@@ -8,24 +8,24 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void load(java.io.File f)
 		{
-			Guard.RequireNotNull((object)f, "file");
+			Guard.RequireNotNull(f, "file");
 			// The reader is closed in the finally block even if loading throws. A failure on one
 			// file in the array overloads stops the remaining files from loading.
-			java.io.BufferedReader bufferedReader = new java.io.BufferedReader((java.io.Reader)new java.io.FileReader(f));
+			java.io.BufferedReader bufferedReader = new java.io.BufferedReader(new java.io.FileReader(f));
 			try
 			{
-				streamLoader.load(f.getAbsolutePath(), (java.io.Reader)bufferedReader);
+				streamLoader.load(f.getAbsolutePath(), bufferedReader);
 			}
 			finally
 			{
-				((java.io.Reader)bufferedReader).close();
+				bufferedReader.close();
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void load(string filename)
 		{
-			Guard.RequireNotNull((object)filename, "filename");
+			Guard.RequireNotNull(filename, "filename");
 			load(new java.io.File(filename));
 		}
 
@@ -39,7 +39,7 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void load(java.io.File[] files)
 		{
-			Guard.RequireNotNull((object)files, "files");
+			Guard.RequireNotNull(files, "files");
 			int i = 0;
 			while (true)
 			{
@@ -55,7 +55,7 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void load(string[] filenames)
 		{
-			Guard.RequireNotNull((object)filenames, "filenames");
+			Guard.RequireNotNull(filenames, "filenames");
 			int i = 0;
 			while (true)
 			{

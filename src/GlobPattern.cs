@@ -29,8 +29,7 @@ namespace com.obnovan.simian
 		public bool Matches(string path, bool isDir)
 		{
 			Guard.RequireNotNull(path, "path");
-			Matcher t = pattern_.matcher(path);
-			return t.matches() || (isDir && recursive_);
+			return pattern_.matcher(path).matches() || (isDir && recursive_);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -114,8 +114,7 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool StartsWithChar(char c)
 		{
-			int num = c;
-			return this.buffer.length() > 0 && this.buffer.charAt(0) == num;
+			return this.buffer.length() > 0 && this.buffer.charAt(0) == c;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

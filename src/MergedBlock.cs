@@ -11,8 +11,8 @@ namespace com.obnovan.simian
 			Guard.RequireNotNull(top, "top");
 			Guard.RequireNotNull(bottom, "bottom");
 			MergedBlock merged = new MergedBlock(top.getSourceFile(), top.getStartLineNumber(), bottom.getEndLineNumber(), HashCombiner.CombineHash(top.GetHash(), bottom.GetHash()), predecessor, top, bottom);
-			top.AddParent((BlockNode)merged);
-			bottom.AddParent((BlockNode)merged);
+			top.AddParent(merged);
+			bottom.AddParent(merged);
 			return merged;
 		}
 
@@ -31,13 +31,13 @@ namespace com.obnovan.simian
 			base.Detach();
 			if (top != null)
 			{
-				top.RemoveParent((Block)this);
-				top = (BlockNode)null;
+				top.RemoveParent(this);
+				top = null;
 			}
 			if (bottom != null)
 			{
-				bottom.RemoveParent((Block)this);
-				bottom = (BlockNode)null;
+				bottom.RemoveParent(this);
+				bottom = null;
 			}
 		}
 
@@ -47,12 +47,12 @@ namespace com.obnovan.simian
 			Guard.RequireNotNull(block, "block");
 			if (top == block)
 			{
-				top = (BlockNode)null;
+				top = null;
 				return;
 			}
 			if (bottom == block)
 			{
-				bottom = (BlockNode)null;
+				bottom = null;
 				return;
 			}
 			Guard.Fail("Not a child");

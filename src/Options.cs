@@ -36,14 +36,14 @@ namespace com.obnovan.simian
         public void setThreshold(int i)
         {
             Guard.RequireTrue(i >= MINIMUM_THRESHOLD, "threshold can't be less than 2");
-            this.setOption(Option.THRESHOLD, (object)java.lang.Integer.valueOf(i));
+            this.setOption(Option.THRESHOLD, java.lang.Integer.valueOf(i));
         }
 
         public void setOption(Option o, bool b)
         {
             // False is stored as null, which removes the option, so hasOption reports only options
             // that are turned on.
-            this.setOption(o, b ? (object)java.lang.Boolean.TRUE : null);
+            this.setOption(o, b ? java.lang.Boolean.TRUE : null);
         }
 
         public void setOption(Option o, object obj)

@@ -8,10 +8,10 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal PrintingAuditListener(java.io.OutputStream stream)
 		{
-			Guard.RequireNotNull((object)stream, "out");
+			Guard.RequireNotNull(stream, "out");
 			// An existing PrintStream is reused as is, and any other stream is wrapped. In both
 			// cases endCheck closes the underlying stream.
-			output = !(stream is java.io.PrintStream) ? new java.io.PrintStream(stream) : (java.io.PrintStream)(object)stream;
+			output = !(stream is java.io.PrintStream) ? new java.io.PrintStream(stream) : (java.io.PrintStream)stream;
 		}
 
 		public abstract void startCheck(Options options);
@@ -33,14 +33,14 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal void WriteLine(string message)
 		{
-			Guard.RequireNotNull((object)message, "message");
+			Guard.RequireNotNull(message, "message");
 			output.println(message);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal void Write(string message)
 		{
-			Guard.RequireNotNull((object)message, "message");
+			Guard.RequireNotNull(message, "message");
 			output.print(message);
 		}
 

@@ -135,16 +135,7 @@ namespace com.obnovan.simian
 		
 		private void Exit(bool success)
 		{
-			int code;
-			if (success)
-			{
-				code = 0;
-			}
-			else
-			{
-				code = 1;
-			}
-			Exit(code);
+			Exit(success ? 0 : 1);
 		}
 		
 		private void ProcessOption(string option)

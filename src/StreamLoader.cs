@@ -31,8 +31,8 @@ namespace com.obnovan.simian
 				finally
 				{
 					blocks.Clear();
-					sourceFile = (SourceFile)null;
-					currentBlock = (Block)null;
+					sourceFile = null;
+					currentBlock = null;
 				}
 			}
 		}
@@ -40,8 +40,8 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public StreamLoader(Checker c)
 		{
-			lineHandler = new StreamLoader.LineHandler(this, (SyntheticAccessTag)null);
-			parsers = (java.util.Map)new java.util.HashMap();
+			lineHandler = new StreamLoader.LineHandler(this, null);
+			parsers = new java.util.HashMap();
 			Guard.RequireNotNull(c, "checker");
 			checker = c;
 			// Capacity is threshold minus one, so a block is finished only after threshold lines
@@ -91,15 +91,12 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void load(string filename, java.io.InputStream @is)
 		{
-			load(filename, (java.io.Reader)new java.io.InputStreamReader(@is));
+			load(filename, new java.io.InputStreamReader(@is));
 		}
 
 		internal static int NextLineNumber(StreamLoader loader)
 		{
-			StreamLoader streamLoader = loader;
-			int result = streamLoader.lineNumber + 1;
-			streamLoader.lineNumber = result;
-			return result;
+			return ++loader.lineNumber;
 		}
 
 		internal static RingBuffer GetBlockList(StreamLoader loader)
@@ -166,10 +163,10 @@ namespace com.obnovan.simian
 				}
 				else
 				{
-					accumulator = new BlockAccumulator(owner, (SyntheticAccessTag)null);
+					accumulator = new BlockAccumulator(owner, null);
 				}
 				accumulator.Begin(lineNumber, line);
-				StreamLoader.GetBlockList(owner).Add((object)accumulator);
+				StreamLoader.GetBlockList(owner).Add(accumulator);
 			}
 
 			internal StreamLoader owner;
@@ -191,8 +188,8 @@ namespace com.obnovan.simian
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void Accumulate(int lineNumber, HashingStringBuilder line)
 			{
-				Guard.RequireNotNull((object)line, "line");
-				hash = HashCombiner.CombineHash(hash, (long)line.GetHashValue());
+				Guard.RequireNotNull(line, "line");
+				hash = HashCombiner.CombineHash(hash, line.GetHashValue());
 				endLineNumber = lineNumber;
 			}
 

@@ -29,11 +29,10 @@ namespace com.obnovan.simian
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override void Write(string text, char quote)
 			{
-				int num = quote;
-				switch (num)
+				switch (quote)
 				{
-				case 34:
-					base.Write(text, (char)num);
+				case '"':
+					base.Write(text, quote);
 					break;
 				}
 			}
