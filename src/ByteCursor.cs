@@ -21,15 +21,10 @@ namespace com.obnovan.simian
 				throw new java.util.ConcurrentModificationException();
 			}
 			byte[] markers = source.States;
-			int index = cursor;
-			while (true)
+			int index = cursor - 1;
+			while (index >= 0 && markers[index] != ByteSource.Full)
 			{
-				int current = index;
-				index += -1;
-				if (current <= 0 || markers[index] == 1)
-				{
-					break;
-				}
+				index--;
 			}
 			return index;
 		}

@@ -16,7 +16,7 @@ namespace com.obnovan.simian
 		/// </summary>
 		public static long CombineHash(long hash, long value)
 		{
-			return 31L * hash + value;
+			return HashMultiplier * hash + value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -27,7 +27,7 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public HashingStringBuilder()
 		{
-			this.buffer = new java.lang.StringBuilder(128);
+			this.buffer = new java.lang.StringBuilder(InitialCapacity);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -83,7 +83,7 @@ namespace com.obnovan.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public HashingStringBuilder(string s)
 		{
-			this.buffer = new java.lang.StringBuilder(128);
+			this.buffer = new java.lang.StringBuilder(InitialCapacity);
 			this.AppendString(s);
 		}
 

@@ -230,7 +230,7 @@ namespace com.obnovan.simian
 			{
 				UsageError("Missing/invalid threshold");
 			}
-			if (threshold < 2)
+			if (threshold < Options.MINIMUM_THRESHOLD)
 			{
 				UsageError("Threshold can't be less that 2");
 			}

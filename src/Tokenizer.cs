@@ -37,9 +37,9 @@ namespace com.obnovan.simian
         /// Sentinels in peekChar: NeedChar means read a fresh character; SkipLineFeedChar means a
         /// CR was returned as a newline and a following LF must be dropped.
         /// </summary>
-        private const int NeedChar = 2147483647;
+        private const int NeedChar = int.MaxValue;
 
-        private const int SkipLineFeedChar = 2147483646;
+        private const int SkipLineFeedChar = int.MaxValue - 1;
 
         private const byte CtWhitespace = 1;
 
