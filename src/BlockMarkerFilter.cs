@@ -48,11 +48,11 @@ namespace com.obnovan.simian
 		/// Plain strings go through the tracker, which both updates the in-block state and reports
 		/// whether to drop the string, so markers themselves can be suppressed.
 		/// </summary>
-		public override void Write(string str)
+		public override void Write(string text)
 		{
-			if (!this.tracker.Track(java.lang.CharSequence.Cast(str)))
+			if (!this.tracker.Track(java.lang.CharSequence.Cast(text)))
 			{
-				base.Write(str);
+				base.Write(text);
 			}
 		}
 		

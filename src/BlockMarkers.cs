@@ -47,13 +47,13 @@ namespace com.obnovan.simian
 		/// Splits at the first colon, so the end marker may itself contain colons. Both sides are
 		/// trimmed and must be non-empty, and a leading colon is rejected.
 		/// </summary>
-		internal static BlockMarkers Parse(string str)
+		internal static BlockMarkers Parse(string text)
 		{
-			Guard.RequireNotNull(str, "s");
-			int separator = java.lang.String.instancehelper_indexOf(str, ':');
+			Guard.RequireNotNull(text, "s");
+			int separator = java.lang.String.instancehelper_indexOf(text, ':');
 			Guard.RequireTrue(separator > 0, "invalid block markers");
-			string start = java.lang.String.instancehelper_trim(java.lang.String.instancehelper_substring(str, 0, separator));
-			string end = java.lang.String.instancehelper_trim(java.lang.String.instancehelper_substring(str, separator + 1));
+			string start = java.lang.String.instancehelper_trim(java.lang.String.instancehelper_substring(text, 0, separator));
+			string end = java.lang.String.instancehelper_trim(java.lang.String.instancehelper_substring(text, separator + 1));
 			Guard.RequireTrue(java.lang.String.instancehelper_length(start) > 0, "invalid block markers");
 			Guard.RequireTrue(java.lang.String.instancehelper_length(end) > 0, "invalid block markers");
 			return new BlockMarkers(start, end);

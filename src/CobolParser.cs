@@ -15,24 +15,24 @@ namespace com.obnovan.simian
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] { "java.io.IOException" })]
-		public virtual int parse(CobolLineReader clr)
+		public virtual int parse(CobolLineReader reader)
 		{
 			string text;
 			while (true)
 			{
-				text = clr.readLine();
+				text = reader.readLine();
 				if (text == null)
 				{
 					break;
 				}
 				// Each line is written as its line number, then the raw text, then NewLine.
 				// Listeners rely on this order to group tokens by line.
-				handlerBase_.Write(clr.getLineNumber());
+				handlerBase_.Write(reader.getLineNumber());
 				handlerBase_.WriteRaw(text);
 				handlerBase_.NewLine();
 			}
 			// Returns the reader's final line number, which serves as the count of lines read.
-			return clr.getLineNumber();
+			return reader.getLineNumber();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -72,9 +72,9 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void append(java.lang.StringBuilder sb, string str)
+		private void append(java.lang.StringBuilder builder, string text)
 		{
-			StringCharacterIterator iterator = new StringCharacterIterator(str);
+			StringCharacterIterator iterator = new StringCharacterIterator(text);
 			// Trailing spaces are trimmed by walking back from the end. An all-space or empty
 			// string ends the walk at Done and appends nothing.
 			char c = iterator.last();
@@ -88,7 +88,7 @@ namespace com.obnovan.simian
 				c = iterator.first();
 				while (count > 0)
 				{
-					sb.append(java.lang.Character.toUpperCase(c));
+					builder.append(java.lang.Character.toUpperCase(c));
 					c = iterator.next();
 					count--;
 				}

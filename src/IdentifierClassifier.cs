@@ -39,12 +39,12 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private bool isAllUppercase(string str)
+		private bool isAllUppercase(string name)
 		{
-			int index = str.Length - 1;
+			int index = name.Length - 1;
 			while (index >= 0)
 			{
-				if (Character.isLowerCase(str[index]))
+				if (Character.isLowerCase(name[index]))
 				{
 					return false;
 				}
@@ -54,11 +54,11 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private bool isUppercasedFirst(string str)
+		private bool isUppercasedFirst(string name)
 		{
 			// A single uppercase letter is not treated as capitalised, so "X" falls through to
 			// being held as a plain name.
-			return Character.isUpperCase(str[0]) && str.Length > 1;
+			return Character.isUpperCase(name[0]) && name.Length > 1;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -70,10 +70,10 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void Write(double num)
+		public override void Write(double number)
 		{
 			processPendingName();
-			base.Write(num);
+			base.Write(number);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -106,10 +106,10 @@ namespace com.obnovan.simian
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void Write(string str, char c)
+		public override void Write(string text, char quote)
 		{
 			processPendingName();
-			base.Write(str, c);
+			base.Write(text, quote);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -13,11 +13,11 @@ namespace com.obnovan.simian
 		/// <summary>
 		/// Drops words in the set whatever their kind; the match is case-sensitive.
 		/// </summary>
-		public override void Write(string str, int i)
+		public override void Write(string word, int kind)
 		{
-			if (!this.words.contains(str))
+			if (!this.words.contains(word))
 			{
-				base.Write(str, i);
+				base.Write(word, kind);
 			}
 		}
 	}

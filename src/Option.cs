@@ -89,11 +89,11 @@ namespace com.obnovan.simian
 		}
 		
 		/// <summary>
-		/// Throws a cast exception when obj is not an Option.
+		/// Throws a cast exception when other is not an Option.
 		/// </summary>
-		public int compareTo(object obj)
+		public int compareTo(object other)
 		{
-			return this.compareTo((Option) obj);
+			return this.compareTo((Option) other);
 		}
 		
 		/// <summary>
@@ -107,9 +107,9 @@ namespace com.obnovan.simian
 		/// <summary>
 		/// Lookup is exact and case-sensitive on the name.
 		/// </summary>
-		public static bool isValidOption(string str)
+		public static bool isValidOption(string name)
 		{
-			return Option.optionsByName.containsKey(str);
+			return Option.optionsByName.containsKey(name);
 		}
 		
 		public bool isMultiValued()
@@ -120,9 +120,9 @@ namespace com.obnovan.simian
 		/// <summary>
 		/// Fails through Guard on an unknown name rather than returning null.
 		/// </summary>
-		public static Option valueOf(object obj)
+		public static Option valueOf(object name)
 		{
-			Option option = (Option) Option.optionsByName.@get(obj);
+			Option option = (Option) Option.optionsByName.@get(name);
 			Guard.RequireTrue(option != null, "invalid name");
 			return option;
 		}

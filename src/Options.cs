@@ -46,15 +46,15 @@ namespace com.obnovan.simian
             this.setOption(o, b ? java.lang.Boolean.TRUE : null);
         }
 
-        public void setOption(Option o, object obj)
+        public void setOption(Option o, object value)
         {
             if (o.isMultiValued())
             {
-                this.SetMultiValuedOption(o, obj);
+                this.SetMultiValuedOption(o, value);
             }
             else
             {
-                this.SetSingleValuedOption(o, obj);
+                this.SetSingleValuedOption(o, value);
             }
         }
 
